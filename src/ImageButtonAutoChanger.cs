@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+//Essa classe troca o ícone do botão do mapa de eventos
+public class ImageButtonAutoChanger : MonoBehaviour {
+
+	public Sprite imageQuestion, imageMap;
+	public Image image;
+
+	// Use this for initialization
+	void Start () {
+		image = GetComponent<Image>();
+		
+		AtualizaImagem();
+	}
+	
+	private void OnEnable(){
+		GameManager.AtualizaState += AtualizaImagem;
+	}
+	
+	private void OnDisable(){
+		GameManager.AtualizaState -= AtualizaImagem;
+	}
+
+	//Adequa o ícone de acordo com estado atual do MapEvent
+	private void AtualizaImagem() {
+		
+		if(GameManager.instance.state == GameManager.STATE_MAP_EVENT){
+			image.sprite = imageMap;
+		}
+		
+		if(GameManager.instance.state == GameManager.STATE_MAP){
+			image.sprite = imageQuestion;
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class PartySelectButton : MonoBehaviour
+{
+    public Character.Species species;
+    public GameObject panelArea;
+    public System.Action cancel;
+    public System.Action select;
+
+    /// <summary>
+    /// The select callback runs before the party is set, then both the area panel and this button's
+    /// grandparent dialog are destroyed.
+    /// </summary>
+    public void Select()
+    {
+        if (select != null) select();
+        ResourcesManager.instance.SetParty(species);
+        Destroy(panelArea.transform.parent.gameObject);
+        Destroy(transform.parent.transform.parent.gameObject);
+    }
+
+    public void Cancel()
+    {
+        // Cancelling always sets state 2, whatever the state was before.
+        GameManager.instance.SetState(2);
+        if (cancel != null) cancel();
+        Destroy(transform.parent.transform.parent.gameObject);
+    }
+}
