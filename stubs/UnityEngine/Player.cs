@@ -1,0 +1,96 @@
+// Stand-in for the Unity player (not Unity): plays the game in a console. It prints what the
+// screen shows, a number clicks that button, "wait N" lets N seconds pass, "quit" ends.
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static class Player
+    {
+        public static void Run(string firstScene, TextReader input, TextWriter output)
+        {
+            Engine.LoadScene(firstScene);
+            Engine.RunSeconds(2f);
+            while (true)
+            {
+                List<Button> buttons = Buttons();
+                Print(output);
+                output.Write("> ");
+                output.Flush();
+                string line = input.ReadLine();
+                if (line == null || line.Trim() == "quit") return;
+                string[] words = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+                int n;
+                float seconds;
+                if (words.Length == 1 && int.TryParse(words[0], out n) && n >= 1 && n <= buttons.Count)
+                {
+                    Click(buttons[n - 1]);
+                    Engine.RunSeconds(2f);
+                }
+                else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                    Engine.RunSeconds(seconds);
+                else
+                    output.WriteLine("Type a button's number, wait N (seconds) or quit.");
+            }
+        }
+
+        private static List<Button> ShownButtons()
+        {
+            return Engine.World().Where(Engine.Shown).Select(go => go.GetComponent<Button>()).Where(b => b != null && b.enabled).ToList();
+        }
+
+        // The buttons a player can click now, in the order of the screen.
+        public static List<Button> Buttons()
+        {
+            return ShownButtons().Where(b => b.interactable).ToList();
+        }
+
+        private static bool Readable(Text t)
+        {
+            return t.enabled && t.text.Length > 0 && Engine.Shown(t.gameObject);
+        }
+
+        private static List<Text> TextsOf(Button button)
+        {
+            return button.GetComponentsInChildren<Text>().Where(Readable).ToList();
+        }
+
+        // Its first text, then the others it holds (such as costs); else its object's name.
+        public static string Label(Button button)
+        {
+            List<Text> texts = TextsOf(button);
+            if (texts.Count == 0) return button.name;
+            string more = string.Join(", ", texts.Skip(1).Select(t => t.name + ": " + t.text));
+            return texts[0].text + (more.Length > 0 ? " (" + more + ")" : "");
+        }
+
+        // The texts a player reads now, but for those on buttons.
+        public static List<Text> Texts()
+        {
+            HashSet<Text> onButtons = new HashSet<Text>(ShownButtons().SelectMany(TextsOf));
+            return Engine.World().Where(Engine.Shown).SelectMany(go => go.components.OfType<Text>())
+                .Where(t => Readable(t) && !onButtons.Contains(t)).ToList();
+        }
+
+        public static void Click(Button button)
+        {
+            try { button.onClick.Invoke(); }
+            catch (System.Exception e) { Debug.LogException(e); }
+        }
+
+        private static void Print(TextWriter output)
+        {
+            output.WriteLine();
+            output.WriteLine("== " + SceneManager.GetActiveScene().name + " ==");
+            foreach (Text t in Texts()) output.WriteLine(t.name + ": " + t.text);
+            // A button that can't be clicked now is shown as [-].
+            int n = 0;
+            foreach (Button b in ShownButtons())
+                output.WriteLine((b.interactable ? "[" + ++n + "] " : "[-] ") + Label(b));
+        }
+    }
+}
