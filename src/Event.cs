@@ -390,7 +390,7 @@ public class Event
                 ResourcesManager.instance.ductTape++;
                 break;
             case RESTART:
-                GameManager.instance.SetState(GameManager.GameState.Map);
+                GameManager.instance.SetState(GameManager.MAP_STATE);
                 // The scene needs an object tagged "CanvasGeral". If it is missing, canvasGeral is
                 // null and reading its transform throws a NullReferenceException.
                 GameObject canvasGeral = GameObject.FindGameObjectWithTag("CanvasGeral");
@@ -401,7 +401,7 @@ public class Event
                 gameOverScreen.transform.SetParent(canvasGeral.transform, false);
                 break;
             case OPEN_MAP:
-                GameManager.instance.SetState(GameManager.GameState.Map);
+                GameManager.instance.SetState(GameManager.MAP_STATE);
                 break;
             case OPEN_FAQ_PPL_HAPPINESS:
                 // The flag is set before LoadScene so the Settings scene can read it once it

@@ -25,11 +25,11 @@ public class ImageButtonAutoChanger : MonoBehaviour {
 	//Adequa o ícone de acordo com estado atual do MapEvent
 	private void AtualizaImagem() {
 		
-		if(GameManager.instance.state == GameManager.STATE_MAP_EVENT){
+		if(GameManager.instance.state == GameManager.EVENT_STATE){
 			image.sprite = imageMap;
 		}
 		
-		if(GameManager.instance.state == GameManager.STATE_MAP){
+		if(GameManager.instance.state == GameManager.MAP_STATE){
 			image.sprite = imageQuestion;
 		}
 	}

@@ -36,7 +36,7 @@ public class IndicadorIdles : MonoBehaviour {
 			text.text = (idles > 99) ? "99+" : idles.ToString();
 		}
 
-		if (idles > 0 && GameManager.instance.state.Equals(GameManager.STATE_MAP_EVENT)) {
+		if (idles > 0 && GameManager.instance.state.Equals(GameManager.EVENT_STATE)) {
 			transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 		else {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using System;
-using UnityEngine.Networking;
 
 [Serializable]
 public class LocalizationData

@@ -71,10 +71,10 @@ public class MenuButton : MonoBehaviour {
 	
 	//Alça o usuário de acordo com o estado atual do jogo, seja no mapa ou nos eventos presentes naquela rodada
 	public void MapEventClick () {
-		if(gm.state == GameManager.STATE_MAP){
-			gm.SetState(GameManager.STATE_MAP_EVENT);
-		}else if(gm.state == GameManager.STATE_MAP_EVENT){
-			gm.SetState(GameManager.STATE_MAP);
+		if(gm.state == GameManager.MAP_STATE){
+			gm.SetState(GameManager.EVENT_STATE);
+		}else if(gm.state == GameManager.EVENT_STATE){
+			gm.SetState(GameManager.MAP_STATE);
 		}
 	}
 	

@@ -19,7 +19,7 @@ public class Option {
 
     public Area.Name areaName;
 
-    public Option(string text, short science, short bananens, short scrap, short food, short loyalty, short happiness, string result)
+    public Option(string text, short science = 0, short bananens = 0, short scrap = 0, short food = 0, short loyalty = 0, short happiness = 0, string result = null)
     {
         this.text = text;
         this.science = science;

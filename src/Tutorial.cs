@@ -52,12 +52,12 @@ public class Tutorial : MonoBehaviour {
 	}
 	
 	public void GoToEvents(){
-		GameManager.instance.SetState(GameManager.STATE_MAP_EVENT);
+		GameManager.instance.SetState(GameManager.EVENT_STATE);
 		Next();
 	}
 	
 	public void GoToMap(){
-		GameManager.instance.SetState(GameManager.STATE_MAP);
+		GameManager.instance.SetState(GameManager.MAP_STATE);
 		Next();
 	}
 }
