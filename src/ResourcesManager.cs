@@ -216,9 +216,9 @@ public class ResourcesManager : MonoBehaviour
 
 	//verificação dos grupos selecionáveis em algum evento
 	public int[] GetParties() {
-		// One slot per species value plus a final slot holding the total of idle characters.
+		// One slot per species value; the last, Any, holds the total of idle characters.
 		// Indexing by species assumes the enum values run from 0 with no gaps.
-		int[] p = new int[System.Enum.GetValues (typeof(Character.Species)).Length + 1];
+		int[] p = new int[System.Enum.GetValues (typeof(Character.Species)).Length];
 		foreach (Character c in people) {
 			if (!c.busy) {
 				p [(int)c.species]++;
@@ -263,16 +263,16 @@ public class ResourcesManager : MonoBehaviour
 	}
 
 	//abre lista para seleção de grupo, sem ação pré definida antes da seleção
-	public void SelectPartyPanel(Event evento, GameObject panelArea, System.Action cancel) {
-		SelectPartyPanel (evento, panelArea, null, cancel);
+	public bool SelectPartyPanel(Event evento, GameObject panelArea, System.Action cancel = null) {
+		return SelectPartyPanel (evento, panelArea, null, cancel);
 	}
 
 	//abre lista para seleção do grupo para cumprimento do evento
-	public void SelectPartyPanel(Event evento, GameObject panelArea, System.Action preaction, System.Action cancel) {
+	public bool SelectPartyPanel(Event evento, GameObject panelArea, System.Action preaction, System.Action cancel) {
 		// Does nothing unless the game is in Select state, so two selection panels can't be open
 		// at once. The ModalBlock state is set before the panel is built.
-		if (!GameManager.instance.state.Equals((short)GameManager.STATE.Select)) return; //verifica que não tem nenhum painel de seleção de grupo aberto
-		GameManager.instance.SetState ((short)GameManager.STATE.ModalBlock);
+		if (!GameManager.instance.state.Equals(GameManager.MAP_ACTION_STATE)) return false; //verifica que não tem nenhum painel de seleção de grupo aberto
+		GameManager.instance.SetState (GameManager.PARTY_SELECTION_STATE);
 			
 		this.evento = evento;
 		int[] partys = GetParties ();
@@ -304,12 +304,13 @@ public class ResourcesManager : MonoBehaviour
 			cancelOption.GetComponentInChildren<PartySelectButton> ().cancel = cancel;
 			cancelOption.transform.SetParent (menu.transform.GetChild (1).transform, false);
 		}
+		return true;
 	}
 
 	//determina grupo presente no evento e coloca-os para ocupados por um periodo, baseado na velocidade do grupo. Mais velocidade = menos tempo ocupado.
 	//grupo com lealdade abaixo de 40% corre risco de tomarem a ação por conta própria e realizarem o evento
 	public void SetParty(Character.Species species) { 
-		GameManager.instance.SetState ((short)GameManager.STATE.Idle);
+		GameManager.instance.SetState (GameManager.MAP_STATE);
 
 		int speed = 0;
 		// Fills the party in list order until the event's need is met or the list ends, taking
@@ -339,7 +340,7 @@ public class ResourcesManager : MonoBehaviour
 		GameManager.instance.AddEvent (evento);
 
 		if (GetTotalIdle () == 0) {
-			GameManager.instance.SetState ((short)GameManager.STATE.WaitTick);
+			GameManager.instance.SetState (GameManager.EVENT_STATE);
 		}
 		GameManager.instance.Save ();
 	}
@@ -588,7 +589,7 @@ public class ResourcesManager : MonoBehaviour
                     eventosDica.Add(e);
 				}
 
-				if ((int)FarmArea.instance.cropState == (int)Area.STATE.Idle) { 
+				if ((int)FarmArea.instance.cropState == (int)FarmArea.State.Empty) { 
 					e = new Event("rm.farm_plant_harvest_tip");
                     e.options.Add(new Option("rm.good_know"));
                     eventosDica.Add(e);
@@ -871,14 +872,13 @@ public class ResourcesManager : MonoBehaviour
 		// 3, 4 in 11.
 		if (UnityEngine.Random.Range(0, TAXA) < c.cunning) {
 			e = new Event ("rm.found_thief");
-			e.options.Add (new Option ("rm.very_good", 0, (tipo == Tipo.Bananas ? 1 : 0), (tipo == Tipo.Scrap ? 1 : 0), (tipo == Tipo.Food ? 1 : 0), 0, 0));
+			e.options.Add (new Option ("rm.very_good", 0, (short)(tipo == Tipo.Bananas ? 1 : 0), (short)(tipo == Tipo.Scrap ? 1 : 0), (short)(tipo == Tipo.Food ? 1 : 0), 0, 0));
 		} else {
 			e = new Event ("rm.didnt_find_thief");
 			e.options.Add (new Option ("rm.nothing_we_can_do"));
 		}
 		e.party.Add (c);
-		// dueDay is set to 3 here, not to today plus 3.
-		e.dueDay = 3;
+		e.SetDelay (3);
 		c.busy = true;
 		return e;
 	}
