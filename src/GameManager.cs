@@ -381,6 +381,7 @@ public class GameManager : MonoBehaviour
         gameData.dia = dia;
         gameData.ultimoDiaConsumo = ultimoDiaConsumo;
         gameData.watchedWelcome = watchedWelcome;
+        gameData.watchedResetTutorial = watchedResetTutorial;
 
         gameData.events = new List<EventData>();
         foreach(Event e in events)

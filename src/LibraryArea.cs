@@ -12,8 +12,8 @@ public class LibraryArea : Area
     /// </summary>
     private const int TEMPO_LEITURA = 7;
     /// <summary>
-    /// Bounds for probDormir in Execute. Because the clamp floor equals the starting value of 85,
-    /// decrementing never moves it below 85.
+    /// Bounds for probDormir in Execute: from the starting value of 85, each sleeping outcome
+    /// moves it up towards 95.
     /// </summary>
     private const int minDormir = 85;
     private const int maxDormir = 95;
@@ -222,8 +222,9 @@ public class LibraryArea : Area
                 scouting = false;
                 break;
             case DORMIR:
-                // Each sleeping outcome lowers probDormir by one, clamped to the range 85 to 95.
-                probDormir = Mathf.Clamp(probDormir-1, minDormir, maxDormir);
+                // Each sleeping outcome raises probDormir by one, clamped to the range 85 to 95,
+                // so the next exploration is less likely to end asleep.
+                probDormir = Mathf.Clamp(probDormir+1, minDormir, maxDormir);
                 break;
             case COLONIZE:
                 AtualizaColonia();

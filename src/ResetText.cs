@@ -22,8 +22,8 @@ public class ResetText : LocalizedText
 
         if(reset >= 4)
         {
-            // This branch only sets the key; the text comes from the base LocalizedText.
             key = "rst.we_are_getting_good";
+            UpdateText();
         }
         else
         {
