@@ -92,6 +92,16 @@ public static class Scenes
         return canvas;
     }
 
+    // Settings and Victory cover what the map leaves on screen.
+    static Transform CanvasWithBackground()
+    {
+        Transform canvas = Canvas().transform;
+        GameObject background = Obj("Background", canvas);
+        Size(background, Screen.width, Screen.height);
+        background.AddComponent<Image>();
+        return canvas;
+    }
+
     static void MainScreen()
     {
         Obj("GameManager", null).AddComponent<GameManager>();
@@ -128,10 +138,6 @@ public static class Scenes
             watcher.seconds = 0.3f;
         }
 
-        GameObject idles = Obj("IdleMonkeys", canvas, 400f, 750f);
-        idles.AddComponent<IndicadorIdles>();
-        Label(idles.transform, "Idle monkeys", null);
-
         GameObject road = Obj("RoadFill", canvas, 0f, -900f);
         road.AddComponent<Image>();
         RoadFill roadFill = road.AddComponent<RoadFill>();
@@ -139,19 +145,11 @@ public static class Scenes
         roadFill.back = flash.AddComponent<Image>();
         roadFill.back.color = Color.clear;
 
-        GameObject menu = Obj("Menu", canvas, 300f, 780f);
-        MenuButton menuButton = menu.AddComponent<MenuButton>();
-        Button events = Btn(menu.transform, "EventsMap", "menu.events_map", -200f, 0f, menuButton.MapEventClick);
-        ImageButtonAutoChanger changer = events.gameObject.AddComponent<ImageButtonAutoChanger>();
-        changer.image = events.GetComponent<Image>();
-        changer.imageQuestion = Blank("Question");
-        changer.imageMap = Blank("Map");
-        Btn(menu.transform, "Settings", "menu.settings", 0f, 0f, () => menuButton.SetAreasActive(false), menuButton.SettingsClick);
-        Btn(menu.transform, "Market", "menu.market", 200f, 0f, menuButton.MarketClick);
-
         GameObject panel = Obj("EventPanel", canvas);
         panel.tag = "EventUI";
-        Size(panel, 1000f, 1600f);
+        // It covers the map while open; the menu stays on top of it.
+        Size(panel, Screen.width, Screen.height);
+        panel.AddComponent<Image>();
         EventUI eventUI = panel.AddComponent<EventUI>();
         eventUI.posOpen = new Vector2(0f, 0f);
         eventUI.posClosed = new Vector2(0f, -3000f);
@@ -174,6 +172,20 @@ public static class Scenes
 
         Label(panel.transform, "Event", null).gameObject.AddComponent<FalaText>();
         Obj("Options", panel.transform, 0f, -400f).AddComponent<OpcoesEvento>();
+
+        GameObject idles = Obj("IdleMonkeys", canvas, 400f, 750f);
+        idles.AddComponent<IndicadorIdles>();
+        Label(idles.transform, "Idle monkeys", null);
+
+        GameObject menu = Obj("Menu", canvas, 300f, 780f);
+        MenuButton menuButton = menu.AddComponent<MenuButton>();
+        Button events = Btn(menu.transform, "EventsMap", "menu.events_map", -200f, 0f, menuButton.MapEventClick);
+        ImageButtonAutoChanger changer = events.gameObject.AddComponent<ImageButtonAutoChanger>();
+        changer.image = events.GetComponent<Image>();
+        changer.imageQuestion = Blank("Question");
+        changer.imageMap = Blank("Map");
+        Btn(menu.transform, "Settings", "menu.settings", 0f, 0f, () => menuButton.SetAreasActive(false), menuButton.SettingsClick);
+        Btn(menu.transform, "Market", "menu.market", 200f, 0f, menuButton.MarketClick);
     }
 
     static T AddArea<T>(Area.Name name, int index) where T : Area, new()
@@ -188,7 +200,7 @@ public static class Scenes
 
     static void Settings()
     {
-        Transform canvas = Canvas().transform;
+        Transform canvas = CanvasWithBackground();
         Label(canvas, "Settings", "settings.title", 0f, 850f);
         Label(canvas, "Language", "settings.language", 0f, 750f);
         LanguageSelector selector = Obj("LanguageSelector", canvas, 0f, 650f).AddComponent<LanguageSelector>();
@@ -235,7 +247,7 @@ public static class Scenes
 
     static void Victory()
     {
-        Transform canvas = Canvas().transform;
+        Transform canvas = CanvasWithBackground();
         Camera cam = Obj("Camera", null).AddComponent<Camera>();
 
         GameObject scorePanel = Obj("ScorePanel", canvas, 0f, -600f);
@@ -269,7 +281,8 @@ public static class Scenes
     {
         GameObject root = Obj(name, null);
         root.AddComponent<Image>();
-        Button close = Btn(root.transform, "Close", "close", 0f, -800f);
+        Button close = Btn(root.transform, "Close", "close", 0f, 0f);
+        Size(close.gameObject, Screen.width, Screen.height);
         close.onClick.AddListener(close.gameObject.AddComponent<PanelBackdrop>().ClosePanel);
         panel = Obj("Panel", root.transform).transform;
         return root;
@@ -370,6 +383,7 @@ public static class Scenes
     static GameObject WipeDataDialog()
     {
         GameObject go = Obj("WipeDataDialog", null);
+        Size(go, Screen.width, Screen.height);
         go.AddComponent<Image>();
         WipeDataDialog dialog = go.AddComponent<WipeDataDialog>();
         Label(go.transform, "Wipe data", "settings.wipe_question", 0f, 100f);
@@ -397,6 +411,7 @@ public static class Scenes
     static GameObject Page(string key, string buttonKey, System.Func<Tutorial, UnityAction> action, GameObject nextPage, System.Action<Tutorial> marker = null)
     {
         GameObject go = Obj("Tutorial", null);
+        Size(go, Screen.width, Screen.height);
         go.AddComponent<Image>();
         Tutorial tutorial = go.AddComponent<Tutorial>();
         tutorial.nextPage = nextPage;
@@ -409,6 +424,7 @@ public static class Scenes
     static GameObject ResetIntro()
     {
         GameObject go = Obj("Tutorial", null);
+        Size(go, Screen.width, Screen.height);
         go.AddComponent<Image>();
         Tutorial tutorial = go.AddComponent<Tutorial>();
         tutorial.resetIntro = true;

@@ -89,7 +89,7 @@ namespace UnityEngine
         // The object and its descendants, depth first; null walks every root of the world.
         internal static IEnumerable<GameObject> Hierarchy(GameObject top)
         {
-            List<GameObject> roots = top != null ? new List<GameObject> { top } : objects.Where(o => o.transform.parent == null).ToList();
+            List<GameObject> roots = top != null ? new List<GameObject> { top } : objects.Where(o => ReferenceEquals(o.transform.parent, null)).ToList();
             foreach (GameObject root in roots)
             {
                 yield return root;
@@ -111,15 +111,18 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject top, bool nowActive)
         {
-            foreach (GameObject go in Hierarchy(top).ToList())
-            {
-                if (go.waking || go.activeInHierarchy != nowActive) continue;
+            List<GameObject> changed = Hierarchy(top).Where(go => !go.waking && go.activeInHierarchy == nowActive).ToList();
+            if (!nowActive) Disable(changed);
+            else
+                foreach (GameObject go in changed)
+                    foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList()) Wake(mb);
+        }
+
+        private static void Disable(List<GameObject> gos)
+        {
+            foreach (GameObject go in gos)
                 foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-                {
-                    if (nowActive) Wake(mb);
-                    else if (mb.awoken && mb.enabled) Send(mb, "OnDisable");
-                }
-            }
+                    if (mb.awoken && mb.enabled) Send(mb, "OnDisable");
         }
 
         internal static void Destroy(Object obj)
@@ -133,8 +136,8 @@ namespace UnityEngine
         private static void DestroyNow(GameObject top)
         {
             if (top.destroyed) return;
-            if (top.activeInHierarchy) ActiveChanged(top, false);
             List<GameObject> all = Hierarchy(top).ToList();
+            Disable(all.Where(go => go.activeInHierarchy).ToList());
             foreach (GameObject go in all)
                 foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
                     if (mb.awoken) Send(mb, "OnDestroy");
@@ -206,10 +209,15 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
-            foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) DestroyNow(go);
+            foreach (GameObject go in objects.Where(o => ReferenceEquals(o.transform.parent, null) && !o.keep).ToList()) DestroyNow(go);
             activeScene = scenes[name];
             Build(() => { sceneBuilders[name](); return null; });
-            if (sceneLoaded != null) sceneLoaded(activeScene, LoadSceneMode.Single);
+            if (sceneLoaded == null) return;
+            foreach (UnityAction<Scene, LoadSceneMode> handler in sceneLoaded.GetInvocationList())
+            {
+                try { handler(activeScene, LoadSceneMode.Single); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
         }
 
         internal static void RequestScene(string name) { pendingScene = name; }
@@ -269,7 +277,7 @@ namespace UnityEngine
         // A clean world: every object destroyed, no scene, nothing pending.
         public static void Reset()
         {
-            foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
+            foreach (GameObject go in objects.Where(o => ReferenceEquals(o.transform.parent, null)).ToList()) DestroyNow(go);
             objects = new List<GameObject>();
             toDestroy = new List<GameObject>();
             routines = new List<Coroutine>();

@@ -43,10 +43,28 @@ namespace UnityEngine
             return Engine.World().Where(Engine.Shown).Select(go => go.GetComponent<Button>()).Where(b => b != null && b.enabled).ToList();
         }
 
+        // Later objects are drawn on top: a graphic that covers the whole screen takes the clicks
+        // of everything drawn before it.
+        private static List<Button> Reachable()
+        {
+            List<GameObject> world = Engine.World().ToList();
+            int top = world.FindLastIndex(Covers);
+            return ShownButtons().Where(b => world.IndexOf(b.gameObject) >= top).ToList();
+        }
+
+        private static bool Covers(GameObject go)
+        {
+            RectTransform rect = (RectTransform)go.transform;
+            Vector3 p = rect.position;
+            return Engine.Shown(go) && go.GetComponent<Graphic>() != null
+                && p.x - rect.sizeDelta.x / 2f <= 0 && p.x + rect.sizeDelta.x / 2f >= Screen.width
+                && p.y - rect.sizeDelta.y / 2f <= 0 && p.y + rect.sizeDelta.y / 2f >= Screen.height;
+        }
+
         // The buttons a player can click now, in the order of the screen.
         public static List<Button> Buttons()
         {
-            return ShownButtons().Where(b => b.interactable).ToList();
+            return Reachable().Where(b => b.interactable).ToList();
         }
 
         private static bool Readable(Text t)
@@ -68,7 +86,7 @@ namespace UnityEngine
             return texts[0].text + (more.Length > 0 ? " (" + more + ")" : "");
         }
 
-        // The texts a player reads now, but for those on buttons.
+        // The texts a player reads now, but for those on buttons, even those covered.
         public static List<Text> Texts()
         {
             HashSet<Text> onButtons = new HashSet<Text>(ShownButtons().SelectMany(TextsOf));
@@ -89,7 +107,7 @@ namespace UnityEngine
             foreach (Text t in Texts()) output.WriteLine(t.name + ": " + t.text);
             // A button that can't be clicked now is shown as [-].
             int n = 0;
-            foreach (Button b in ShownButtons())
+            foreach (Button b in Reachable())
                 output.WriteLine((b.interactable ? "[" + ++n + "] " : "[-] ") + Label(b));
         }
     }
