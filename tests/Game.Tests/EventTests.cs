@@ -72,11 +72,19 @@ public class EventTests : GameTest
         Assert.Equal(day + 3, search.dueDay);
     }
 
+    // From day 30 an ad is offered for the scarcest resource.
+    static void OfferScrap()
+    {
+        Gm.dia = 31;
+        Rm.food = 50;
+        Rm.science = 50;
+        PlayUntil("rm.offer_scrap");
+    }
+
     [Fact]
     public void AnAcceptedAdGivesItsReward()
     {
-        Gm.dia = 31;
-        PlayUntil("rm.offer_scrap");
+        OfferScrap();
         int scrap = Rm.scrap;
         Choose("rm.lets_hear_it");
         Assert.Equal(scrap + Event.AD_RESOURCE_HELP, Rm.scrap);
@@ -86,8 +94,7 @@ public class EventTests : GameTest
     [Fact]
     public void ARefusedAdWaitsFiftyDays()
     {
-        Gm.dia = 31;
-        PlayUntil("rm.offer_scrap");
+        OfferScrap();
         int scrap = Rm.scrap;
         Choose("rm.no_thanks");
         Assert.Equal(scrap, Rm.scrap);
@@ -98,8 +105,7 @@ public class EventTests : GameTest
     [Fact]
     public void AnAdNotWatchedToTheEndGivesNothing()
     {
-        Gm.dia = 31;
-        PlayUntil("rm.offer_scrap");
+        OfferScrap();
         int scrap = Rm.scrap;
         Advertisement.result = ShowResult.Skipped;
         Choose("rm.lets_hear_it");
