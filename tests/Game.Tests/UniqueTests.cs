@@ -78,12 +78,12 @@ public class UniqueTests : GameTest
     public void ShoppingTradesBananas()
     {
         Colonized(MallArea.instance);
-        Rm.bananens = 200;
         Send("Mall", "Go shopping (Monkeys needed: 1)");
         Event offers = PlayUntil("mall.available_offers");
         Assert.Equal(3, offers.options.Count);
         Option offer = offers.options.First(o => o.parametros != null);
         Assert.Contains(offer.parametros[0] + " ", string.Join("\n", Player.Buttons().Select(Player.Label)));
+        Rm.bananens = 200;
         Choose(offer.text);
         Assert.Equal(200 - int.Parse(offer.parametros[1]), Rm.bananens);
     }
