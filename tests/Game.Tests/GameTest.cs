@@ -59,6 +59,8 @@ public abstract class GameTest : IDisposable
     {
         Player.Click(Find(label));
         Engine.RunSeconds(seconds);
+        string shown = Screen() + string.Join("\n", Player.Buttons().Select(Player.Label));
+        Assert.DoesNotContain("Localized text not found", shown);
     }
 
     protected static void Tutorial()

@@ -21,6 +21,20 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void BothTextFilesHoldTheSameKeys()
+    {
+        string[] english = Keys("en_us"), portuguese = Keys("pt_br");
+        Assert.Equal(english, portuguese);
+        Assert.Contains("rm.dead_monkey", english);
+    }
+
+    static string[] Keys(string language)
+    {
+        LocalizationData data = JsonUtility.FromJson<LocalizationData>(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, language + ".json")));
+        return data.items.Select(i => i.key).OrderBy(k => k).ToArray();
+    }
+
+    [Fact]
     public void WelcomeTutorialSendsAPartyAndSaves()
     {
         Tutorial();
