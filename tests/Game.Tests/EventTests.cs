@@ -59,6 +59,7 @@ public class EventTests : GameTest
     [Fact]
     public void TheThiefSearchTakesThreeDays()
     {
+        Gm.dia = 8;
         Rm.people.First(c => !c.busy).loyalty = 10;
         Rm.bananens = 0;
         Rm.food = 0;

@@ -84,6 +84,7 @@ public abstract class GameTest : IDisposable
         for (int day = 0; day < days; day++)
         {
             Engine.RunSeconds(0.5f);
+            KeepWell();
             Choose(null);
         }
     }
@@ -98,6 +99,7 @@ public abstract class GameTest : IDisposable
             Engine.RunSeconds(0.5f);
             Event current = Gm.GetEvent();
             if (current != null && match(current)) return current;
+            KeepWell();
             Choose(null);
         }
         throw new Exception("the event never came");
@@ -113,6 +115,18 @@ public abstract class GameTest : IDisposable
     {
         Gm.AddEventUrgente(e);
         PlayUntil(current => current == e);
+    }
+
+    // While days are played to wait for an event, the troop is kept fed, happy and loyal, so
+    // that the colony doesn't end before it comes.
+    static void KeepWell()
+    {
+        Rm.food = Math.Max(Rm.food, 20);
+        foreach (Character c in Rm.people)
+        {
+            c.happiness = Math.Max(c.happiness, 70);
+            c.loyalty = Math.Max(c.loyalty, 70);
+        }
     }
 
     // Clicks the option with this key, or else one with no ad, and no result if there is one.
