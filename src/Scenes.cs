@@ -59,6 +59,15 @@ public static class Scenes
         ((RectTransform)go.transform).sizeDelta = new Vector2(width, height);
     }
 
+    // A full-screen image: drawn on top, it takes the clicks of what lies behind it.
+    static GameObject Cover(string name, Transform parent)
+    {
+        GameObject go = Obj(name, parent);
+        Size(go, Screen.width, Screen.height);
+        go.AddComponent<Image>();
+        return go;
+    }
+
     static Text Label(Transform parent, string name, string key, float x = 0f, float y = 0f)
     {
         GameObject go = Obj(name, parent, x, y);
@@ -96,9 +105,7 @@ public static class Scenes
     static Transform CanvasWithBackground()
     {
         Transform canvas = Canvas().transform;
-        GameObject background = Obj("Background", canvas);
-        Size(background, Screen.width, Screen.height);
-        background.AddComponent<Image>();
+        Cover("Background", canvas);
         return canvas;
     }
 
@@ -371,9 +378,8 @@ public static class Scenes
 
     static GameObject GameOverScreen(bool win)
     {
-        GameObject go = Obj(win ? "RestartScreen" : "GameOverScreen", null);
-        Size(go, Screen.width, Screen.height);
-        go.AddComponent<Image>().color = Color.clear;
+        GameObject go = Cover(win ? "RestartScreen" : "GameOverScreen", null);
+        go.GetComponent<Image>().color = Color.clear;
         GameOver gameOver = go.AddComponent<GameOver>();
         gameOver.speed = 0.05f;
         gameOver.win = win;
@@ -382,9 +388,7 @@ public static class Scenes
 
     static GameObject WipeDataDialog()
     {
-        GameObject go = Obj("WipeDataDialog", null);
-        Size(go, Screen.width, Screen.height);
-        go.AddComponent<Image>();
+        GameObject go = Cover("WipeDataDialog", null);
         WipeDataDialog dialog = go.AddComponent<WipeDataDialog>();
         Label(go.transform, "Wipe data", "settings.wipe_question", 0f, 100f);
         Btn(go.transform, "Confirm", "settings.wipe_confirm", -200f, 0f, dialog.WipeDataConfirm);
@@ -410,9 +414,7 @@ public static class Scenes
 
     static GameObject Page(string key, string buttonKey, System.Func<Tutorial, UnityAction> action, GameObject nextPage, System.Action<Tutorial> marker = null)
     {
-        GameObject go = Obj("Tutorial", null);
-        Size(go, Screen.width, Screen.height);
-        go.AddComponent<Image>();
+        GameObject go = Cover("Tutorial", null);
         Tutorial tutorial = go.AddComponent<Tutorial>();
         tutorial.nextPage = nextPage;
         if (marker != null) marker(tutorial);
@@ -421,17 +423,11 @@ public static class Scenes
         return go;
     }
 
+    // Its text is the try count that ResetText writes.
     static GameObject ResetIntro()
     {
-        GameObject go = Obj("Tutorial", null);
-        Size(go, Screen.width, Screen.height);
-        go.AddComponent<Image>();
-        Tutorial tutorial = go.AddComponent<Tutorial>();
-        tutorial.resetIntro = true;
-        GameObject text = Obj("Tutorial", go.transform, 0f, 100f);
-        text.AddComponent<Text>();
-        text.AddComponent<ResetText>();
-        Btn(go.transform, "TutorialButton", "tut.lets_go", 0f, -100f, tutorial.Next);
+        GameObject go = Page(null, "tut.lets_go", t => t.Next, null, t => t.resetIntro = true);
+        go.transform.GetChild(0).gameObject.AddComponent<ResetText>();
         return go;
     }
 }
