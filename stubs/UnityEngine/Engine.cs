@@ -51,7 +51,7 @@ namespace UnityEngine
 
         // Builds objects the way a scene or prefab is deserialized: every field is set before the
         // objects wake (Awake, OnEnable).
-        public static GameObject Build(Func<GameObject> build)
+        private static GameObject Build(Func<GameObject> build)
         {
             buildDepth++;
             GameObject root;
@@ -152,20 +152,17 @@ namespace UnityEngine
 
         // Calls a message found by reflection on the most derived class first, any access; an
         // exception is logged and the game goes on, as in Unity.
-        internal static object Send(MonoBehaviour mb, string message)
+        internal static void Send(MonoBehaviour mb, string message)
         {
             MethodInfo m = FindMessage(mb.GetType(), message);
-            if (m == null) return null;
+            if (m == null) return;
             try
             {
-                object result = m.Invoke(mb, null);
-                if (result is IEnumerator routine) StartCoroutine(mb, routine);
-                return result;
+                if (m.Invoke(mb, null) is IEnumerator routine) StartCoroutine(mb, routine);
             }
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
-                return null;
             }
         }
 

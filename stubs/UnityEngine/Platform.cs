@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         // A fixed step, never 0.
         public static float deltaTime { get { return 1f / 60f; } }
-        public static float time { get { return Engine.time; } }
     }
 
     public static class Resources
