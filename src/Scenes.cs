@@ -309,7 +309,9 @@ public static class Scenes
         AreaAction(panel, "Colonize", "area.colonize", 0, people, 100f, b => b.Colonize).isColonize = true;
         AreaAction(panel, "Upgrade", "area.upgrade", 2, upgradeCosts, -50f, b => b.Upgrade).isUpgrade = true;
         AreaAction(panel, "Unique", null, 0, upgradeCosts, -200f, b => b.Unique).isUnique = true;
-        AreaAction(panel, "Cancel", "area.cancel", 0, new ResourcesManager.Tipo[0], -350f, b => b.Cancel);
+        // Cancelling also closes the dialog, as its backdrop does.
+        AreaButton cancel = AreaAction(panel, "Cancel", "area.cancel", 0, new ResourcesManager.Tipo[0], -350f, b => b.Cancel);
+        cancel.GetComponent<Button>().onClick.AddListener(root.GetComponentInChildren<PanelBackdrop>(true).ClosePanel);
         return root;
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity player (not Unity): plays the game in a console. It prints what the
-// screen shows, a number clicks that button, "wait N" lets N seconds pass, "quit" ends.
+// screen shows, a number clicks that button (several numbers: quick taps), "wait N" lets N
+// seconds pass, "quit" ends.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -26,9 +27,14 @@ namespace UnityEngine
                 string[] words = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
                 int n;
                 float seconds;
-                if (words.Length == 1 && int.TryParse(words[0], out n) && n >= 1 && n <= buttons.Count)
+                if (words.Length > 0 && words.All(w => int.TryParse(w, out n) && n >= 1 && n <= buttons.Count))
                 {
-                    Click(buttons[n - 1]);
+                    // Several numbers are quick taps, a tenth of a second apart.
+                    for (int i = 0; i < words.Length; i++)
+                    {
+                        if (i > 0) Engine.RunSeconds(0.1f);
+                        Click(buttons[int.Parse(words[i]) - 1]);
+                    }
                     Engine.RunSeconds(2f);
                 }
                 else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
