@@ -27,13 +27,14 @@ namespace UnityEngine
                 string[] words = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
                 int n;
                 float seconds;
-                if (words.Length > 0 && words.All(w => int.TryParse(w, out n) && n >= 1 && n <= buttons.Count))
+                List<int> taps = words.Select(w => int.TryParse(w, out n) ? n : 0).ToList();
+                if (taps.Count > 0 && taps.All(t => t >= 1 && t <= buttons.Count))
                 {
                     // Several numbers are quick taps, a tenth of a second apart.
-                    for (int i = 0; i < words.Length; i++)
+                    for (int i = 0; i < taps.Count; i++)
                     {
                         if (i > 0) Engine.RunSeconds(0.1f);
-                        Click(buttons[int.Parse(words[i]) - 1]);
+                        Click(buttons[taps[i] - 1]);
                     }
                     Engine.RunSeconds(2f);
                 }
