@@ -537,9 +537,9 @@ public class Event
     //Rewards pelo anuncio
     private static void TrataReward(ResourcesManager.Tipo tipo, bool extra = false)
     {
-        // Waits for up to about one second of accumulated Time.deltaTime for the rewarded
-        // placement to become ready before deciding.
-        for (float timer = 0f; !Advertisement.IsReady("rewardedVideo") && timer < 1.0f; timer += Time.deltaTime) ;
+        // Waits for up to one second of real time, which also passes while the game is paused,
+        // for the rewarded placement to become ready before deciding.
+        for (float start = Time.realtimeSinceStartup; !Advertisement.IsReady("rewardedVideo") && Time.realtimeSinceStartup - start < 1.0f;) ;
         ShowOptions options;
         if (Advertisement.IsReady("rewardedVideo"))
         {

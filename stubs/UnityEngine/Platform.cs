@@ -13,6 +13,11 @@ namespace UnityEngine
     {
         // A fixed step, never 0.
         public static float deltaTime { get { return 1f / 60f; } }
+
+        private static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+
+        // Real seconds since the program started; it goes on within a frame.
+        public static float realtimeSinceStartup { get { return (float)clock.Elapsed.TotalSeconds; } }
     }
 
     public static class Resources
@@ -162,12 +167,13 @@ namespace UnityEngine.Advertisements
     }
 
     // Stand-in for the ad service: no ad is shown; the result comes back on the next frame, as
-    // after a video. Finished unless a test sets another.
+    // after a video. Finished unless a test sets another; a test may also clear isInitialized, so
+    // that the service is not ready until Initialize runs again.
     public static class Advertisement
     {
         public static ShowResult result = ShowResult.Finished;
 
-        public static bool isInitialized { get; private set; }
+        public static bool isInitialized { get; set; }
 
         public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
 

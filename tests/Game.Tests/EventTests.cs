@@ -93,6 +93,17 @@ public class EventTests : GameTest
     }
 
     [Fact]
+    public void AnAdThatGetsReadyWithinASecondIsShown()
+    {
+        OfferScrap();
+        int scrap = Rm.scrap;
+        Advertisement.isInitialized = false;
+        System.Threading.Tasks.Task.Delay(200).ContinueWith(_ => Advertisement.Initialize("", true));
+        Choose("rm.lets_hear_it");
+        Assert.Equal(scrap + Event.AD_RESOURCE_HELP, Rm.scrap);
+    }
+
+    [Fact]
     public void ARefusedAdWaitsFiftyDays()
     {
         OfferScrap();
