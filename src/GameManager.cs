@@ -62,6 +62,7 @@ public class GameManager : MonoBehaviour
     private List<Event> events;
     private List<Event> urgentEvents;
     private Event currentEvent = null;
+    private Event currentUrgent = null;
     private GameObject[] eventUiElements = null;
     private GameManagerData gameData;
 
@@ -186,6 +187,7 @@ public class GameManager : MonoBehaviour
                 // Balances the dia++ in CloseEvent, so resolving an urgent event does not advance
                 // the day.
                 dia--;
+                currentUrgent = currentEvent;
             }
             // ultimoDiaConsumo stops the same consumption day from firing twice, for example after
             // a reload on that day.
@@ -396,6 +398,13 @@ public class GameManager : MonoBehaviour
             {
                 gameData.urgentEvents.Add(e.GetEventData());
             }
+        }
+        // An urgent event on screen is saved as still waiting, with the day it took back, so a
+        // reload shows it again.
+        if (currentEvent != null && currentEvent == currentUrgent)
+        {
+            gameData.urgentEvents.Insert(0, currentEvent.GetEventData());
+            gameData.dia++;
         }
 
         gameData.science = ResourcesManager.instance.science;

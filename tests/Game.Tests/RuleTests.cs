@@ -127,6 +127,20 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void AnUrgentEventOnScreenIsStillThereAfterAReload()
+    {
+        Event urgent = new Event("event.birthday");
+        urgent.options.Add(new Option("event.here_gift"));
+        MakeCurrent(urgent);
+        uint day = Gm.dia;
+        Start();
+        PlayUntil(e => e.text == "event.birthday", 1);
+        Assert.Equal(day, Gm.dia);
+        Choose(null);
+        Assert.Equal(day + 1, Gm.dia);
+    }
+
+    [Fact]
     public void ShoppingWithTooFewBananasBuysNothing()
     {
         Rm.bananens = 5;
