@@ -146,8 +146,8 @@ public class ForestArea : Area{
         }
 
         e.areaName = areaName;
-        // colhendo blocks a second harvest until Execute clears it; passing null means cancel
-        // leaves it set.
+        // colhendo blocks a second harvest until Execute clears it; it is set only once a party is
+        // sent, so a cancelled selection has nothing to undo.
         bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => colhendo = true, null);
     }
 
@@ -193,9 +193,9 @@ public class ForestArea : Area{
                 playProb = Mathf.Max(playProb - 2, minPlayProb);
             break;
             case OK_PLAY:
-                // Range(-1, 1) on ints returns -1 or 0, so this never raises playProb; the cap
-                // only bounds it.
-                playProb = Mathf.Min(playProb + Random.Range(-1, 1), maxPlayProb);
+                // Range(-1, 1) on ints returns -1 or 0, so this never raises playProb; it stays
+                // within its bounds.
+                playProb = Mathf.Clamp(playProb + Random.Range(-1, 1), minPlayProb, maxPlayProb);
             break;
             case OK_WELCOME:
                 // Int range excludes 4, so 2 or 3 characters join.
@@ -248,6 +248,7 @@ public class ForestArea : Area{
 
         playProb = 15;
         currentBanana = 0;
+        colhendo = false;
     }
 
     public override int GetCustoUnique(ResourcesManager.Tipo tipo) {

@@ -31,6 +31,19 @@ public class UniqueTests : GameTest
     }
 
     [Fact]
+    public void AHarvestCutShortByANewGameCanBeMadeAgain()
+    {
+        ForestArea.instance.currentBanana = 50;
+        Send("Forest", "Harvest the banana trees");
+        Click("Settings");
+        Click("Wipe saved data");
+        Click("Yes, wipe it");
+        Click("Back");
+        ForestArea.instance.currentBanana = 50;
+        Assert.True(ForestArea.instance.IsUniqueAvailable());
+    }
+
+    [Fact]
     public void FarmPlantsAndHarvests()
     {
         Colonized(FarmArea.instance);
