@@ -21,14 +21,13 @@ public class MonkeyImage : MonoBehaviour
     void Start()
     {
         image = GetComponent<Image>();
+        parentRect = transform.parent.gameObject.GetComponent<RectTransform>();
 
         // Subscribed before the first manual refresh so no event change is missed; OnDestroy
         // removes it.
         GameManager.OnUpdateEvento += UpdateImagem;
         if (GameManager.instance.GetEvent() != null)
             UpdateImagem(GameManager.instance.GetEvent());
-
-        parentRect = transform.parent.gameObject.GetComponent<RectTransform>();
     }
 
     void OnDestroy()

@@ -171,7 +171,6 @@ public static class Scenes
         Image monkeyImage = monkey.AddComponent<Image>();
         monkeyImage.sprite = Blank("Chimpanzee0None");
         MonkeyImage poke = monkey.AddComponent<MonkeyImage>();
-        poke.parentRect = (RectTransform)panel.transform;
         monkey.AddComponent<Button>().onClick.AddListener(poke.Poke);
         poke.StopPokingBalao = Label(panel.transform, "Monkey says", "stop_poking", 0f, 550f).gameObject;
         poke.StopPokingBalao.AddComponent<AutoFader>().tempo = 2f;

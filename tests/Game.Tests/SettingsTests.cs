@@ -21,6 +21,8 @@ public class SettingsTests : GameTest
         Assert.Contains("Language: Português", Screen());
         Click("Voltar");
         Assert.Contains("Forest", Player.Buttons().Select(Player.Label));
+        // The new scene's monkey takes the current event's picture at the panel's width.
+        Assert.Equal(UnityEngine.Screen.width, GameObject.FindWithTag("EventUI").GetComponentInChildren<MonkeyImage>().image.rectTransform.sizeDelta.x);
 
         Click("Settings");
         Click("Next language");
