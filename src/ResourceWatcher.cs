@@ -20,8 +20,6 @@ public class ResourceWatcher : MonoBehaviour
     {
         rm = ResourcesManager.instance;
         valor = rm.GetResource(tipo);
-        plus = Resources.Load("PlusSign");
-        minus = Resources.Load("MinusSign");
 
         // false only records the starting value without showing a marker.
         Spawna(false);
@@ -29,8 +27,10 @@ public class ResourceWatcher : MonoBehaviour
 
     void Awake()
     {
-        // Subscribed in Awake so changes raised before Start still arrive; rm is fetched lazily
-        // for that reason.
+        // Subscribed in Awake so changes raised before Start still arrive; the signs are loaded
+        // here and rm is fetched lazily for that reason.
+        plus = Resources.Load("PlusSign");
+        minus = Resources.Load("MinusSign");
         GameManager.AtualizaResources += Spawna;
     }
 
