@@ -31,11 +31,14 @@ public class SaveLoad{
 
 		FileStream file = File.Open(Path.Combine(Application.persistentDataPath, filename), FileMode.OpenOrCreate);
 		
-		BinaryFormatter bf = new BinaryFormatter();
-		bf.Serialize(file, data);
-		file.Close();
-		
-		saving = false;
+		//Uma falha ao gravar não impede os próximos saves
+		try{
+			BinaryFormatter bf = new BinaryFormatter();
+			bf.Serialize(file, data);
+		}finally{
+			file.Close();
+			saving = false;
+		}
 	}
 	
 	public static GameManagerData Load(){
@@ -53,15 +56,18 @@ public class SaveLoad{
 		
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Path.Combine(Application.persistentDataPath + "/", SaveLoad.filename), FileMode.Open);
-			GameManagerData data = (GameManagerData) bf.Deserialize(file);
-			file.Close();
-		
-			GameManager.instance.SetGameData(data);
-			Debug.Log("Jogo carregado. ");
+			//Um save corrompido ou de outra versão não impede os próximos saves e carregamentos
+			try{
+				GameManagerData data = (GameManagerData) bf.Deserialize(file);
 			
-			loading = false;
-			
-			return data;
+				GameManager.instance.SetGameData(data);
+				Debug.Log("Jogo carregado. ");
+				
+				return data;
+			}finally{
+				file.Close();
+				loading = false;
+			}
 		}
 
 		loading = false;
