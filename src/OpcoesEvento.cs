@@ -41,8 +41,14 @@ public class OpcoesEvento : MonoBehaviour
             Destroy(transform.GetChild(i).gameObject);
         }
 
-        // A random comparer shuffles the list in place, changing the event's own option order.
-        evento.options.Sort(delegate (Option a, Option b) { return UnityEngine.Random.Range(-20, 20); });
+        // Shuffles the list in place, each order as likely, changing the event's own option order.
+        for (int i = evento.options.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            Option troca = evento.options[i];
+            evento.options[i] = evento.options[j];
+            evento.options[j] = troca;
+        }
 
         foreach (Option op in evento.options)
         {

@@ -831,10 +831,10 @@ public class ResourcesManager : MonoBehaviour
 		bool s = false;
 		string name = string.Empty;
 
-		// Scans from a random index to the end of the list only, so if every idle candidate lies
-		// before r, nobody dies and no message is shown.
-		for (; !s && r < people.Count; r++)
+		// Scans the whole list once, from a random index and round to its start.
+		for (int n = 0; !s && n < people.Count; n++, r++)
 		{
+			r %= people.Count;
 			if(!idleOnly || !people[r].busy){
 				name = System.Enum.GetName (typeof(Character.Species), people[r].species);
 				// Removing inside the loop is fine because the loop stops at once through s. The
@@ -969,9 +969,9 @@ public class ResourcesManager : MonoBehaviour
 	//seleciona o primeiro macaco com lealdade abaixo de 50% e que esteja sem tarefa
 	private Character GetDesleal() {
 		// Caches the pick: once a disloyal character is chosen, the same one is returned until
-		// Fuga clears the field, so the theft event and the later desertion refer to the same
-		// monkey.
-		if (desleal != null) return desleal;
+		// Fuga clears the field, while it is still in the colony, so the theft event and the later
+		// desertion refer to the same monkey.
+		if (desleal != null && people.Contains (desleal)) return desleal;
 		const int BAIXA = 50;
 		desleal = null;
 
