@@ -5,15 +5,15 @@ public class PanelBackdrop : MonoBehaviour
 
     public void ClosePanel()
     {
-        // Closing steps the state back one level, 3 to 2 and 2 to 0; other states stay as they
-        // are.
-        if (GameManager.instance.state == 3)
+        // Closing steps the state back one level, party selection to area action and area action
+        // to map; other states stay as they are.
+        if (GameManager.instance.state == GameManager.PARTY_SELECTION_STATE)
         {
-            GameManager.instance.SetState(2);
+            GameManager.instance.SetState(GameManager.MAP_ACTION_STATE);
         }
-        else if (GameManager.instance.state == 2)
+        else if (GameManager.instance.state == GameManager.MAP_ACTION_STATE)
         {
-            GameManager.instance.SetState(0);
+            GameManager.instance.SetState(GameManager.MAP_STATE);
         }
         Destroy(transform.parent.gameObject);
     }

@@ -21,8 +21,8 @@ public class PartySelectButton : MonoBehaviour
 
     public void Cancel()
     {
-        // Cancelling always sets state 2, whatever the state was before.
-        GameManager.instance.SetState(2);
+        // Cancelling always returns to the area action state, whatever the state was before.
+        GameManager.instance.SetState(GameManager.MAP_ACTION_STATE);
         if (cancel != null) cancel();
         Destroy(transform.parent.transform.parent.gameObject);
     }

@@ -269,8 +269,8 @@ public class ResourcesManager : MonoBehaviour
 
 	//abre lista para seleção do grupo para cumprimento do evento
 	public bool SelectPartyPanel(Event evento, GameObject panelArea, System.Action preaction, System.Action cancel) {
-		// Does nothing unless the game is in Select state, so two selection panels can't be open
-		// at once. The ModalBlock state is set before the panel is built.
+		// Does nothing unless the game is in MAP_ACTION_STATE, so two selection panels can't be
+		// open at once. PARTY_SELECTION_STATE is set before the panel is built.
 		if (!GameManager.instance.state.Equals(GameManager.MAP_ACTION_STATE)) return false; //verifica que não tem nenhum painel de seleção de grupo aberto
 		GameManager.instance.SetState (GameManager.PARTY_SELECTION_STATE);
 			

@@ -394,7 +394,7 @@ public class RocketBayArea : Area
                     ResourcesManager.instance.carryParty = res.party;
                     SaveLoad.Save();
                 }
-                GameManager.instance.SetState(0);
+                GameManager.instance.SetState(GameManager.MAP_STATE);
                 UnityEngine.SceneManagement.SceneManager.LoadScene("Victory");
                 break;
         }
