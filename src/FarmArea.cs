@@ -54,7 +54,7 @@ public class FarmArea : Area{
     public override void Scout(int cost){
         scouting = true;
         Event e = new Event("farm.scouted_found_food_tools",cost);
-        e.SetDelay(3);
+        e.SetDelay(Event.SCOUT_TIME);
         e.options.Add(new Option("very_good", 0, 0, 1, 1, 0, 0, SCOUT, areaName));
         e.areaName = areaName;
         bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => scouting = false);
@@ -94,8 +94,8 @@ public class FarmArea : Area{
         }
         e.areaName = areaName;
         e.needed = cost;
-        // Colonized farms return from exploring faster, 7 instead of 10.
-        e.SetDelay(colonized ? 7 : 10);
+        // Colonized farms return from exploring faster.
+        e.SetDelay(colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED);
 
         bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, null);
     }
@@ -120,7 +120,7 @@ public class FarmArea : Area{
         }
 
         e.areaName = areaName;
-        e.SetDelay(13);
+        e.SetDelay(Event.COLONIZE_TIME);
         e.needed = cost;
         e.neededMinimo = true;
 

@@ -103,7 +103,7 @@ public class ForestArea : Area{
 
         e.areaName = areaName;
         e.needed = cost;
-        e.SetDelay(7);
+        e.SetDelay(Event.EXPLORE_TIME_COLONIZED);
 
         bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, null);
     }
@@ -176,7 +176,7 @@ public class ForestArea : Area{
                 var evento = new Event("forest.banana_harvest_ready");
                 evento.areaName = areaName;
                 evento.options.Add(new Option("thank_you", 0, 0, 0, 0, 0, 0, null, areaName));
-                evento.SetDelay(0);
+                evento.SetDelay(Event.INSTANT_TIME);
                 GameManager.instance.AddEvent(evento);
             }
         }

@@ -304,7 +304,7 @@ public class GameManager : MonoBehaviour
         monkeys.parametros = new string[] { macacos + "" };
         monkeys.options.Add(new Option("ok", 0, 0, 0, 0, 0, 0, null));
         
-        monkeys.SetDelay(0);
+        monkeys.SetDelay(Event.INSTANT_TIME);
         AddEvent(monkeys);
     }
 

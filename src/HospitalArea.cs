@@ -49,7 +49,7 @@ public class HospitalArea : Area
 
         Event evento = new Event("hospital.scouted_looks_safe", cost);
         evento.options.Add(new Option("good_job", 0,0,0,0,1,1,SCOUT, areaName));
-        evento.SetDelay(3);
+        evento.SetDelay(Event.SCOUT_TIME);
         evento.areaName = areaName;
         // The callback clears scouting, presumably when the party selection is abandoned; on
         // success Execute(SCOUT) clears it instead.
@@ -100,7 +100,7 @@ public class HospitalArea : Area
         // limpeza/5 is integer division, so the float cast and floor change nothing. Example:
         // colonized with limpeza 12 gives 7-2 = 5 turns; the delay never drops below 3, which
         // limpeza 20 reaches when not colonized and 20 reaches when colonized.
-        evento.SetDelay(Mathf.Max((colonized?7:10)-Mathf.FloorToInt((float)(limpeza/5)), 3));
+        evento.SetDelay(Mathf.Max((colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED)-Mathf.FloorToInt((float)(limpeza/5)), 3));
         ResourcesManager.instance.SelectPartyPanel(evento, panel);
     }
 
@@ -136,7 +136,7 @@ public class HospitalArea : Area
         }
         
         evento.areaName = areaName;
-        evento.SetDelay(13);
+        evento.SetDelay(Event.COLONIZE_TIME);
         evento.needed = cost;
         // The Upgrade and Colonize events set this flag, while the Scout and Explore events do
         // not.

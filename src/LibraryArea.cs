@@ -54,7 +54,7 @@ public class LibraryArea : Area
         Event evento = new Event("library.several_books_inside_fiction_technical", cost);
         evento.options.Add(new Option("library.so_much_fun_in_here", 0,0,0,0,0,2,SCOUT, areaName));
         evento.options.Add(new Option("library.learn_so_much_here", 2,0,0,0,0,0,SCOUT, areaName));
-        evento.SetDelay(3);
+        evento.SetDelay(Event.SCOUT_TIME);
         evento.areaName = areaName;
         // The callback clears scouting, presumably when party selection is abandoned; on success
         // Execute(SCOUT) clears it instead.
@@ -104,7 +104,7 @@ public class LibraryArea : Area
         
         evento.areaName = areaName;
         evento.needed = cost;
-        evento.SetDelay(colonized?7:10);
+        evento.SetDelay(colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED);
         ResourcesManager.instance.SelectPartyPanel(evento, panel);
     }
 
@@ -135,7 +135,7 @@ public class LibraryArea : Area
         }
         
         evento.areaName = areaName;
-        evento.SetDelay(13);
+        evento.SetDelay(Event.COLONIZE_TIME);
         evento.needed = cost;
         evento.neededMinimo = true;
         ResourcesManager.instance.SelectPartyPanel(evento, panel, ()=>{

@@ -52,7 +52,7 @@ public class MallArea : Area
         evento.options.Add(new Option("mall.shops_new", 0,0,0,0,0,0,SCOUT, areaName));
         evento.options.Add(new Option("mall.bring_scrap_available", 0,0,1,0,0,0,SCOUT, areaName));
         evento.areaName = areaName;
-        evento.SetDelay(3);
+        evento.SetDelay(Event.SCOUT_TIME);
         ResourcesManager.instance.SelectPartyPanel(evento, panel, new Action(()=>{
             scouting = false;
         }));
@@ -98,7 +98,7 @@ public class MallArea : Area
         
         evento.areaName = areaName;
         evento.needed = cost;
-        evento.SetDelay(colonized?7:10);
+        evento.SetDelay(colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED);
         ResourcesManager.instance.SelectPartyPanel(evento, panel);
     }
 
@@ -129,7 +129,7 @@ public class MallArea : Area
 
 
         evento.areaName = areaName;
-        evento.SetDelay(13);
+        evento.SetDelay(Event.COLONIZE_TIME);
         evento.needed = cost;
         evento.neededMinimo = true;
         ResourcesManager.instance.SelectPartyPanel(evento, panel, ()=>{
@@ -370,8 +370,7 @@ public class MallArea : Area
         Event e = new Event("mall.not_enough_bananas");
         e.areaName = areaName;
         e.options.Add(new Option("mall.oops", 0,0,0,0,0,0,null));
-        // A zero delay lets the warning show at once.
-        e.SetDelay(0);
+        e.SetDelay(Event.INSTANT_TIME);
 
         return e;
     }

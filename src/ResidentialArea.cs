@@ -61,7 +61,7 @@ public class ResidentialArea : Area
         Event ev = new Event("residential.residential_area_places_stay_play", cost);
         ev.options.Add(new Option("ok", 0, 0, 0, 0, 0, 0, SCOUT, areaName));
         ev.areaName = areaName;
-        ev.SetDelay(3);
+        ev.SetDelay(Event.SCOUT_TIME);
         ResourcesManager.instance.SelectPartyPanel(ev, panel, () => { scouting = false; });
     }
 
@@ -110,8 +110,7 @@ public class ResidentialArea : Area
 
         ev.areaName = areaName;
         ev.needed = cost;
-        // Exploring takes 7 once colonized, 10 before.
-        ev.SetDelay(colonized ? 7 : 10);
+        ev.SetDelay(colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED);
         ResourcesManager.instance.SelectPartyPanel(ev, panel);
     }
 
@@ -137,7 +136,7 @@ public class ResidentialArea : Area
         }
 
         ev.areaName = areaName;
-        ev.SetDelay(13);
+        ev.SetDelay(Event.COLONIZE_TIME);
         ev.needed = cost;
         ev.neededMinimo = true;
         // The first callback marks colonizing when the party is sent, the second clears it when

@@ -409,7 +409,7 @@ public class ResourcesManager : MonoBehaviour
         // Only on days whose remainder mod 15 is 12 to 14, so the help offer doesn't show right
         // before the shortage itself. Example: 5 monkeys need 7.5 food, so food 7 or less
         // qualifies.
-        if (a == null && food < peopleCount * CONSUMO_PESSOA && GameManager.instance.dia % 15 >= 12)
+        if (a == null && food < peopleCount * CONSUMO_PESSOA && GameManager.instance.dia % GameManager.CONSUMO_PERIOD >= 12)
         { //invoca evento de ajuda em falta de comida. Isso principalmente para comportar o exited quando não tem macacos. Mas também evita que o evento apareça na véspera da falta.
             a = new Event("rm.food_stock_low_help_with_that");
 			a.specificMonkey = "StudyingOrangutan";
@@ -852,7 +852,7 @@ public class ResourcesManager : MonoBehaviour
 			morreu.parametros = new string[]{LocalizationManager.instance.Text(name)};
 			morreu.options.Add(new Option("rm.oh", 0, 0, 0, 0, 0, -1));
 
-			morreu.SetDelay (0);
+			morreu.SetDelay (Event.INSTANT_TIME);
 			GameManager.instance.AddEvent(morreu);
 		}
 	}

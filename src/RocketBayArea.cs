@@ -131,7 +131,7 @@ public class RocketBayArea : Area
         // Exploring here always needs a party of at least 2, whatever cost is passed.
         ev.needed = 2;
         ev.neededMinimo = true;
-        ev.SetDelay(colonized ? 7 : 10);
+        ev.SetDelay(colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED);
         ResourcesManager.instance.SelectPartyPanel(ev, panel);
     }
 
