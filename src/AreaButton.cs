@@ -29,7 +29,7 @@ public class AreaButton : MonoBehaviour {
 		//Conjunto de variáveis que irão afirmar se o botão pode ser usado, elas esperam qual a ação do botão e se condiz com ela. Ex.: pode colonizar? Tem recurso suficiente? Está 
 		//interagível?
 		Button button = GetComponent<Button>();
-		button.interactable = button.GetComponent<Button>().interactable && cost <= ResourcesManager.instance.GetTotalIdle() && !((isColonize && area.colonizing) ||
+		button.interactable = button.interactable && cost <= ResourcesManager.instance.GetTotalIdle() && !((isColonize && area.colonizing) ||
 			(isUnique && !area.IsUniqueAvailable()) || (isUpgrade && !area.IsUpgradeable()));
 	}
 	

@@ -57,7 +57,7 @@ public class FarmArea : Area{
         e.SetDelay(Event.SCOUT_TIME);
         e.options.Add(new Option("very_good", 0, 0, 1, 1, 0, 0, SCOUT, areaName));
         e.areaName = areaName;
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => scouting = false);
+        ResourcesManager.instance.SelectPartyPanel(e, panel, () => scouting = false);
     }
 
     public override void Explore(int cost){
@@ -97,7 +97,7 @@ public class FarmArea : Area{
         // Colonized farms return from exploring faster.
         e.SetDelay(colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED);
 
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, null);
+        ResourcesManager.instance.SelectPartyPanel(e, panel, null);
     }
 
     public override void Colonize(int cost){
@@ -126,7 +126,7 @@ public class FarmArea : Area{
 
         // Colonizing is set only when a party is chosen and cleared on cancel; AtualizaColonia
         // clears it on success.
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => colonizing = true, () => colonizing = false);        
+        ResourcesManager.instance.SelectPartyPanel(e, panel, () => colonizing = true, () => colonizing = false);        
     }
 
     public override void Upgrade(int cost) {
@@ -137,7 +137,7 @@ public class FarmArea : Area{
 
         // Upgrade costs are paid only when the party is actually sent, not when the event is
         // built.
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => {
+        ResourcesManager.instance.SelectPartyPanel(e, panel, () => {
             upgrading = true;
             ResourcesManager.instance.food -= custoFood;
             ResourcesManager.instance.scrap -= custoScrap;
@@ -188,7 +188,7 @@ public class FarmArea : Area{
             e.neededMinimo = true;
             e.SetDelay(10);
             e.areaName = areaName;
-            bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => {
+            ResourcesManager.instance.SelectPartyPanel(e, panel, () => {
                 cropState = oldState;
                 // Only a cancelled planting refunds resources; a cancelled harvest just restores
                 // Planted.

@@ -58,7 +58,7 @@ public class ForestArea : Area{
         e.options.Add(new Option("forest.we_will_need_the_food", 0, 0, 0, 1, 0, 1, SCOUT, areaName));
         e.options.Add(new Option("forest.keep_it_for_yourselves", 0, 0, 0, 0, 1, 2, SCOUT, areaName));
         e.areaName = areaName;
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => scouting = false);
+        ResourcesManager.instance.SelectPartyPanel(e, panel, () => scouting = false);
     }
 
     public override void Explore(int cost){
@@ -105,7 +105,7 @@ public class ForestArea : Area{
         e.needed = cost;
         e.SetDelay(Event.EXPLORE_TIME_COLONIZED);
 
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, null);
+        ResourcesManager.instance.SelectPartyPanel(e, panel, null);
     }
 
     public override void Colonize(int cost){
@@ -124,7 +124,7 @@ public class ForestArea : Area{
         e.options.Add(new Option("ok", 0, 0, 0, 0, 0, 0, UPGRADE, areaName));
         e.areaName = areaName;
 
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => {
+        ResourcesManager.instance.SelectPartyPanel(e, panel, () => {
             upgrading = true;
             ResourcesManager.instance.food -= custoFood;
             ResourcesManager.instance.scrap -= custoScrap;
@@ -148,7 +148,7 @@ public class ForestArea : Area{
         e.areaName = areaName;
         // colhendo blocks a second harvest until Execute clears it; it is set only once a party is
         // sent, so a cancelled selection has nothing to undo.
-        bool pode = ResourcesManager.instance.SelectPartyPanel(e, panel, () => colhendo = true, null);
+        ResourcesManager.instance.SelectPartyPanel(e, panel, () => colhendo = true, null);
     }
 
     public override string GetUniqueName() {
@@ -223,16 +223,16 @@ public class ForestArea : Area{
             break;
             case COLLECT_BANANA_HARVEST:
                 colhendo = false;
-                // level / maxLevel is integer division if both are ints, so the bonus half is
-                // added only at max level. For example, 50 bananas gives 25, or 50 at max level.
-                ResourcesManager.instance.bananens += currentBanana/2 + (currentBanana/2* (int) (level / maxLevel));
+                // level / maxLevel is integer division, so the bonus half is added only at max
+                // level. For example, 50 bananas gives 25, or 50 at max level.
+                ResourcesManager.instance.bananens += currentBanana/2 + (currentBanana/2* (level / maxLevel));
                 currentBanana = 0;
             break;
             case DISTRIBUTE_BANANA_HARVEST:
                 colhendo = false;
                 // People's share is subtracted after the same calculation; the offer check in
                 // Unique() keeps this from going negative.
-                ResourcesManager.instance.bananens += currentBanana/2 + (currentBanana/2* (int) (level / maxLevel)) - ResourcesManager.instance.peopleCount;
+                ResourcesManager.instance.bananens += currentBanana/2 + (currentBanana/2* (level / maxLevel)) - ResourcesManager.instance.peopleCount;
                 currentBanana = 0;
             break;
         }

@@ -97,10 +97,9 @@ public class HospitalArea : Area
         
         evento.areaName = areaName;
         evento.needed = cost;
-        // limpeza/5 is integer division, so the float cast and floor change nothing. Example:
-        // colonized with limpeza 12 gives 7-2 = 5 turns; the delay never drops below 3, which
-        // limpeza 20 reaches when not colonized and 20 reaches when colonized.
-        evento.SetDelay(Mathf.Max((colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED)-Mathf.FloorToInt((float)(limpeza/5)), 3));
+        // limpeza/5 is integer division. Example: colonized with limpeza 12 gives 7-2 = 5 turns;
+        // the delay never drops below 3, which limpeza 20 reaches when colonized and 35 when not.
+        evento.SetDelay(Mathf.Max((colonized ? Event.EXPLORE_TIME_COLONIZED : Event.EXPLORE_TIME_UNCOLONIZED)-limpeza/5, 3));
         ResourcesManager.instance.SelectPartyPanel(evento, panel);
     }
 

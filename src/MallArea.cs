@@ -357,7 +357,7 @@ public class MallArea : Area
                     ResourcesManager.instance.bananens -= custo;
                     // Example: the "3:40" rate costs 40 bananas and applies +15 through
                     // ChangeHappiness.
-                    ResourcesManager.instance.ChangeHappiness(Mathf.RoundToInt((float)valor*5f));
+                    ResourcesManager.instance.ChangeHappiness(Mathf.RoundToInt(valor*5f));
                 }else{
                     GameManager.instance.AddEventUrgente(GetEventoBananasInsuficientes());
                 }

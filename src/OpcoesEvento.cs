@@ -52,7 +52,7 @@ public class OpcoesEvento : MonoBehaviour
 
         foreach (Option op in evento.options)
         {
-            GameObject go = (GameObject)Instantiate((GameObject)Resources.Load("OptionButton"));
+            GameObject go = Instantiate((GameObject)Resources.Load("OptionButton"));
             go.GetComponent<OptionButton>().option = op;
             if (op.parametros != null && op.parametros.Length > 0)
             {

@@ -16,7 +16,7 @@ public class PartySelectButton : MonoBehaviour
         if (select != null) select();
         ResourcesManager.instance.SetParty(species);
         Destroy(panelArea.transform.parent.gameObject);
-        Destroy(transform.parent.transform.parent.gameObject);
+        Destroy(transform.parent.parent.gameObject);
     }
 
     public void Cancel()
@@ -24,6 +24,6 @@ public class PartySelectButton : MonoBehaviour
         // Cancelling always returns to the area action state, whatever the state was before.
         GameManager.instance.SetState(GameManager.MAP_ACTION_STATE);
         if (cancel != null) cancel();
-        Destroy(transform.parent.transform.parent.gameObject);
+        Destroy(transform.parent.parent.gameObject);
     }
 }

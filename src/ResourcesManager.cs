@@ -172,9 +172,6 @@ public class ResourcesManager : MonoBehaviour
     //adiciona ou subtrai felicidade dos personagens
     public void ChangeHappiness(int happiness)
     {
-        
-        Event e = GameManager.instance.GetEvent();
-
         foreach (Character person in people)
         {
             person.happiness = Mathf.Clamp(person.happiness + happiness, 0, 100);
@@ -263,15 +260,15 @@ public class ResourcesManager : MonoBehaviour
 	}
 
 	//abre lista para seleção de grupo, sem ação pré definida antes da seleção
-	public bool SelectPartyPanel(Event evento, GameObject panelArea, System.Action cancel = null) {
-		return SelectPartyPanel (evento, panelArea, null, cancel);
+	public void SelectPartyPanel(Event evento, GameObject panelArea, System.Action cancel = null) {
+		SelectPartyPanel (evento, panelArea, null, cancel);
 	}
 
 	//abre lista para seleção do grupo para cumprimento do evento
-	public bool SelectPartyPanel(Event evento, GameObject panelArea, System.Action preaction, System.Action cancel) {
+	public void SelectPartyPanel(Event evento, GameObject panelArea, System.Action preaction, System.Action cancel) {
 		// Does nothing unless the game is in MAP_ACTION_STATE, so two selection panels can't be
 		// open at once. PARTY_SELECTION_STATE is set before the panel is built.
-		if (!GameManager.instance.state.Equals(GameManager.MAP_ACTION_STATE)) return false; //verifica que não tem nenhum painel de seleção de grupo aberto
+		if (!GameManager.instance.state.Equals(GameManager.MAP_ACTION_STATE)) return; //verifica que não tem nenhum painel de seleção de grupo aberto
 		GameManager.instance.SetState (GameManager.PARTY_SELECTION_STATE);
 			
 		this.evento = evento;
@@ -304,7 +301,6 @@ public class ResourcesManager : MonoBehaviour
 			cancelOption.GetComponentInChildren<PartySelectButton> ().cancel = cancel;
 			cancelOption.transform.SetParent (menu.transform.GetChild (1).transform, false);
 		}
-		return true;
 	}
 
 	//determina grupo presente no evento e coloca-os para ocupados por um periodo, baseado na velocidade do grupo. Mais velocidade = menos tempo ocupado.
@@ -589,7 +585,7 @@ public class ResourcesManager : MonoBehaviour
                     eventosDica.Add(e);
 				}
 
-				if ((int)FarmArea.instance.cropState == (int)FarmArea.State.Empty) { 
+				if (FarmArea.instance.cropState == FarmArea.State.Empty) { 
 					e = new Event("rm.farm_plant_harvest_tip");
                     e.options.Add(new Option("rm.good_know"));
                     eventosDica.Add(e);

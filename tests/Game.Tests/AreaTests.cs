@@ -130,7 +130,7 @@ public class AreaTests : GameTest
     [Fact]
     public void NoPartyPanelOpensOutsideAnAreaDialog()
     {
-        Assert.False(Rm.SelectPartyPanel(new Event("forest.scouted_forest"), null));
+        Rm.SelectPartyPanel(new Event("forest.scouted_forest"), null);
         Assert.Equal(GameManager.MAP_STATE, Gm.state);
     }
 }
