@@ -489,13 +489,13 @@ public class Event
                 // and bananas 3, the shortfall is 12 and 12 / 1.5 gives 8 deaths. A shortfall of 0
                 // or less kills no one. Mathf.RoundToInt rounds an exact .5 to the nearest even
                 // number.
-                int maquinasEncontradas = Mathf.RoundToInt((ResourcesManager.instance.consumo - (ResourcesManager.instance.food + ResourcesManager.instance.bananens)) / ResourcesManager.CONSUMO_PESSOA);
+                int mortes = Mathf.RoundToInt((ResourcesManager.instance.consumo - (ResourcesManager.instance.food + ResourcesManager.instance.bananens)) / ResourcesManager.CONSUMO_PESSOA);
 
                 // Stocks are zeroed before the deaths run, so the colony ends this case with no
                 // food and no bananas.
                 ResourcesManager.instance.food = 0;
                 ResourcesManager.instance.bananens = 0;
-                while (maquinasEncontradas-- > 0)
+                while (mortes-- > 0)
                 {
                     ResourcesManager.instance.MorreMacacoAleatorio(false, false);
                 }

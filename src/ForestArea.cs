@@ -199,23 +199,23 @@ public class ForestArea : Area{
             break;
             case OK_WELCOME:
                 // Int range excludes 4, so 2 or 3 characters join.
-                var prob = Random.Range(2, 4);   
-                for (int i = 0; i < prob; i++){   
+                var quantity = Random.Range(2, 4);   
+                for (int i = 0; i < quantity; i++){   
                     ResourcesManager.instance.AddCharacter(Character.GetRandomCharacter(Random.Range(70, 80)));
                 }
-                GameManager.instance.AvisoMacacosNovos(prob);
+                GameManager.instance.AvisoMacacosNovos(quantity);
             break;
             case OK_WELCOME_ONE:
                 ResourcesManager.instance.AddCharacter(Character.GetRandomCharacter(Random.Range(70, 80)));
                 GameManager.instance.AvisoMacacosNovos(1);
             break;
             case OK_IF_BANANAS:
-                // Reuses prob declared in the OK_WELCOME case; switch cases share one scope.
-                prob = Random.Range(2, 4);    
-                for (int i = 0; i < prob; i++){               
+                // Reuses quantity declared in the OK_WELCOME case; switch cases share one scope.
+                quantity = Random.Range(2, 4);    
+                for (int i = 0; i < quantity; i++){               
                     ResourcesManager.instance.AddCharacter(Character.GetRandomCharacter(Random.Range(55, 70)));
                 }
-                GameManager.instance.AvisoMacacosNovos(prob);
+                GameManager.instance.AvisoMacacosNovos(quantity);
             break;
             case UPGRADE:
                 level++;

@@ -59,20 +59,20 @@ public class Option {
         }
         RocketBayArea.instance.AtualizaAccessible(true);
 
-        // sc is the food change and ba the scrap change, both capped by party strength.
-        int sc = CalculaValor(food)
-               , ba = CalculaValor(scrap)
-               , sumForca = sc + ba;
+        // The food and scrap changes are both capped by party strength.
+        int comida = CalculaValor(food)
+               , sucata = CalculaValor(scrap)
+               , sumForca = comida + sucata;
         int partyStrength = GameManager.instance.GetEvent().partyStrength * 2;
         if (sumForca > partyStrength)//nao tem forca suficiente
         {
             // Scales both by the same ratio. For example, food 12 and scrap 8 with strength 10:
             // 12*10/20 gives 6 and 8*10/20 gives 4. The division is integer, so CeilToInt receives
             // whole numbers.
-            sc = Mathf.CeilToInt(sc * partyStrength / sumForca);
-            ba = Mathf.CeilToInt(ba * partyStrength / sumForca);
-            Debug.Log("Party str not enough, only " + sc
-                + " food and " + ba + " was brought. Total str = " + partyStrength);
+            comida = Mathf.CeilToInt(comida * partyStrength / sumForca);
+            sucata = Mathf.CeilToInt(sucata * partyStrength / sumForca);
+            Debug.Log("Party str not enough, only " + comida
+                + " food and " + sucata + " was brought. Total str = " + partyStrength);
         }
 
         // A party with cunning caps the science change at that cunning value.
@@ -81,8 +81,8 @@ public class Option {
         else
             resources.science = Mathf.Max(0, resources.science + CalculaValor(science));
         resources.bananens = Mathf.Max(0, resources.bananens + CalculaValor(bananens));
-        resources.food = Mathf.Max(0, resources.food + sc);
-        resources.scrap = Mathf.Max(0, resources.scrap + ba);
+        resources.food = Mathf.Max(0, resources.food + comida);
+        resources.scrap = Mathf.Max(0, resources.scrap + sucata);
         if(loyalty != 0)
             resources.ChangeLoyalty(CalculaValor(loyalty));
         if (happiness != 0)
