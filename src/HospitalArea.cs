@@ -51,8 +51,8 @@ public class HospitalArea : Area
         evento.options.Add(new Option("good_job", 0,0,0,0,1,1,SCOUT, areaName));
         evento.SetDelay(Event.SCOUT_TIME);
         evento.areaName = areaName;
-        // The callback clears scouting, presumably when the party selection is abandoned; on
-        // success Execute(SCOUT) clears it instead.
+        // The callback clears scouting when the party selection is cancelled; on success
+        // Execute(SCOUT) clears it instead.
         ResourcesManager.instance.SelectPartyPanel(evento, panel, new Action(()=>{
             scouting = false;
         }));
@@ -207,7 +207,6 @@ public class HospitalArea : Area
         CancelArea();
     }
 
-    //NOVO METODO DE AVANÇO INICIO
     public override void Execute(string call){
         switch(call){
             case SCOUT:
@@ -231,7 +230,6 @@ public class HospitalArea : Area
                 break;
         }
     }
-    //NOVO METODO DE AVANÇO FIM
     
     public override void Restart(){
         RestartArea();

@@ -56,7 +56,7 @@ public class LibraryArea : Area
         evento.options.Add(new Option("library.learn_so_much_here", 2,0,0,0,0,0,SCOUT, areaName));
         evento.SetDelay(Event.SCOUT_TIME);
         evento.areaName = areaName;
-        // The callback clears scouting, presumably when party selection is abandoned; on success
+        // The callback clears scouting when the party selection is cancelled; on success
         // Execute(SCOUT) clears it instead.
         ResourcesManager.instance.SelectPartyPanel(evento, panel, new Action(()=>{
             scouting = false;
@@ -214,7 +214,6 @@ public class LibraryArea : Area
         CancelArea();
     }
 
-    //NOVO METODO DE AVANÇO INICIO
     public override void Execute(string call){
         switch(call){
             case SCOUT:
@@ -235,7 +234,6 @@ public class LibraryArea : Area
                 break;
         }
     }
-    //NOVO METODO DE AVANÇO FIM
     
     public override void Restart(){
         RestartArea();

@@ -293,7 +293,6 @@ public class MallArea : Area
         CancelArea();
     }
 
-    //NOVO METODO DE AVANÇO INICIO
     public override void Execute(string call){
         // Splitting "mll_shpfd(10:20)" on the parentheses gives ["mll_shpfd", "10:20", ""], so
         // f[1] holds the rate. Keys without parentheses fall back to "1:50".
@@ -364,7 +363,6 @@ public class MallArea : Area
                 break;
         }
     }
-    //NOVO METODO DE AVANÇO FIM
 
     private Event GetEventoBananasInsuficientes(){
         Event e = new Event("mall.not_enough_bananas");
